@@ -13,7 +13,7 @@ public class UILabel : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-	public float cellWidth = 100;
+	private float cellWidth = 100;
 	public bool repositionNow;
 
 	public void Reposition()
@@ -34,7 +34,7 @@ public class UIGrid : MonoBehaviour
 
 public class UITweener : MonoBehaviour
 {
-	public float duration = 1;
+	private float duration = 1;
 	private float factor;
 
 	public void ResetToBeginning()
