@@ -394,10 +394,10 @@ public class UI_VIPShowPanel : MonoBehaviour
 		int passTime = (int)span.TotalMilliseconds;
 		if (passTime < 0 || passTime > 3600000)
 			beginTime = DateTime.Now;
-		int hour = 3600000 - passTime;
-		int minute = hour / 60000;
-		int second = hour / 1000 % 60;
-		int millisecond = hour % 1000 / 10;
+		int remainTime = 3600000 - passTime;
+		int minute = remainTime / 60000;
+		int second = remainTime / 1000 % 60;
+		int millisecond = remainTime % 1000 / 10;
 
 		timeLabel.text = minute.ToString("D2") + ":" + second.ToString("D2") + ":" + millisecond.ToString("D2");
 	}
