@@ -148,7 +148,7 @@ public class UI_VIPShowPanel : MonoBehaviour
 
 	IEnumerator UpdateLevelGetRewardTween()
 	{
-		List<Item> dailyReward = VipManager.instance.getDailyReward();
+		VipManager.instance.getDailyReward();
 
 		yield return new WaitForSeconds(0.5f);
 		StartCoroutine(showGetDailyReward());
@@ -306,7 +306,7 @@ public class UI_VIPShowPanel : MonoBehaviour
 	{
 		if (VipManager.instance.isTodayCanGetDailyReward() == true)
 		{
-			List<Item> rewardItems = VipManager.instance.getDailyReward();
+			VipManager.instance.getDailyReward();
 			StartCoroutine(showGetDailyReward());
 		}
 		else
